@@ -10,7 +10,6 @@ namespace ServerLessInstaller
     using System.Windows.Forms;
     using System.Diagnostics;
     using Microsoft.Win32;
-    using MinistryOfSilly;
 
     public partial class Form1 : Form
     {

@@ -2,7 +2,6 @@ namespace ServerLessInstaller
 {
     using System;
     using System.Linq;
-    using MinistryOfSilly;
     using System.Windows.Forms;
     using System.Runtime.InteropServices;
     using System.Threading;
