@@ -118,7 +118,7 @@ namespace ServerLessInstaller
                 AddStatusLine("Launching command line " + cmdLine);
 
                 RemoveControlPanelProgram("FileSure.Cloud");
-                Process p = System.Diagnostics.Process.Start(cmdLine, "/SILENT");
+                Process p = System.Diagnostics.Process.Start(installerPath, "/SILENT");
                 AddStatusLine("Waiting for FileSure Push uninstall to complete.");
                 var bDone = false;
                 var numSeconds = 1;
