@@ -149,6 +149,12 @@ namespace ServerLessInstaller
                     AddStatusLine(string.Format("Uninstall is running...waiting{0}", dots));
                     bDone = p.WaitForExit(15 * 1000);
                 }
+                // 3010: uninstalled, a restart is needed.
+                if (p.ExitCode != 0 && p.ExitCode != 3010)
+                {
+                    AddStatusLine("FileSure.cloud uninstall failed. msiexec exit code: " + p.ExitCode);
+                    return;
+                }
 
                 DeleteTheInstallers();
 
@@ -212,6 +218,7 @@ namespace ServerLessInstaller
                     //Either the compute is 32 bit or the registry key is broken.
                     rootPath = rootPath.Replace(@"C:\Program Files (x86)", @"C:\Program Files");
                 }
+                appName = Path.Combine(rootPath, Path.GetFileName(appName));
 
                 RegisterControlPanelProgram("FileSure.Cloud", rootPath, appName, appName);
             }
@@ -324,15 +331,16 @@ namespace ServerLessInstaller
                 var bDownloadSucceeded = false;    
                 wc.DownloadFileCompleted += ((obj, e1) =>
                 {
-                    bDownloadCompete = true;
                     if (e1.Error != null)
                     {
                         AddStatusLine(e1.Error.Message);
+                        bDownloadCompete = true;
                         return;
                     }
                     bDownloadSucceeded = true;
                     AddStatusLine("FileSure.cloud download complete. Path: " + outPath);
                     m_fileSureEPPath = outPath;
+                    bDownloadCompete = true;
                 });
                 bDownloadCompete = false;
 
@@ -340,6 +348,7 @@ namespace ServerLessInstaller
                 wc.DownloadFileAsync(new Uri(downloadLink), outPath);
               
                 while (!bDownloadCompete) Thread.Sleep(500);
+                wc.Dispose();
                 return bDownloadSucceeded;
 
             }
@@ -372,15 +381,16 @@ namespace ServerLessInstaller
                 var bDownloadSucceeded = false;
                 wc.DownloadFileCompleted += ((obj, e1) =>
                 {
-                    bDownloadCompete = true;
                     if (e1.Error != null)
                     {
                         AddStatusLine(e1.Error.Message);
+                        bDownloadCompete = true;
                         return;
                     }
                     bDownloadSucceeded = true;
                     AddStatusLine("FileSure Push download complete.");
                     m_fileSurePushPath = outPath;
+                    bDownloadCompete = true;
                 });
                 bDownloadCompete = false;
                 string downloadLink = "https://asp.example/binaries/PushSetup.exe";
@@ -389,6 +399,7 @@ namespace ServerLessInstaller
                 wc.DownloadFileAsync(new Uri(downloadLink), outPath);
                 
                 while (!bDownloadCompete) Thread.Sleep(500);
+                wc.Dispose();
                 return bDownloadSucceeded;
 
             }
@@ -449,6 +460,13 @@ namespace ServerLessInstaller
                         bDone = p.WaitForExit(15 * 1000);
                     }
                 }
+                // 3010: installed, a restart is needed.
+                if (bDone && p.ExitCode != 0 && p.ExitCode != 3010)
+                {
+                    AddStatusLine("FileSure.cloud install...failed");
+                    AddStatusLine("msiexec exit code: " + p.ExitCode);
+                    return false;
+                }
                 AddStatusLine("FileSure.cloud install...completed");
                 return true;
             }
@@ -492,15 +510,15 @@ namespace ServerLessInstaller
                 AddStatusLine("Copying WebInstaller");
                 var appName     = System.Environment.GetCommandLineArgs()[0];
                 var destName    = Path.Combine(rootPath, Path.GetFileName(appName));
-                File.Copy(appName, destName);
+                File.Copy(appName, destName, true);
 
                 AddStatusLine("Copying FileSure installer");
                 destName = Path.Combine(rootPath, Path.GetFileName(m_fileSureEPPath));
-                File.Copy(m_fileSureEPPath, destName);
+                File.Copy(m_fileSureEPPath, destName, true);
 
                 AddStatusLine("Copying FileSure Push Installer");
                 destName = Path.Combine(rootPath, Path.GetFileName(m_fileSurePushPath));
-                File.Copy(m_fileSurePushPath, destName);
+                File.Copy(m_fileSurePushPath, destName, true);
             }
             catch (Exception ex)
             {
@@ -577,6 +595,8 @@ namespace ServerLessInstaller
                 controlPanelApp.SetValue("DisplayIcon",     displayicon,                    RegistryValueKind.String);
                 controlPanelApp.SetValue("UninstallString", uninstallString,                RegistryValueKind.ExpandString);
                 controlPanelApp.SetValue("DisplayVersion",  "v1.0",                         RegistryValueKind.String);
+                controlPanelApp.Close();
+                controlPanelPath.Close();
             }
             catch (Exception ex)
             {

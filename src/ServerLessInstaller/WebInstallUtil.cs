@@ -32,9 +32,9 @@ namespace ServerLessInstaller
 
         private static RegistryKey GetFileSureKey()
         {
-            RegistryKey dorlemexKey = Registry.LocalMachine.CreateSubKey(DorleMexKeyName());
-            RegistryKey fileSureKey = dorlemexKey.CreateSubKey("FileSure");
-            dorlemexKey.Close();
+            RegistryKey dorlemexKey = Registry.LocalMachine.OpenSubKey(DorleMexKeyName());
+            RegistryKey fileSureKey = dorlemexKey?.OpenSubKey("FileSure");
+            dorlemexKey?.Close();
             return fileSureKey;
         }
 
@@ -43,12 +43,12 @@ namespace ServerLessInstaller
             RegistryKey fileSureKey = GetFileSureKey();
             string strRes = "";
             try {
-                strRes = (string)fileSureKey.GetValue(valueName, defaultValue);
+                strRes = (string)(fileSureKey?.GetValue(valueName, defaultValue) ?? defaultValue);
             }
             catch (Exception)
             {
             }
-            fileSureKey.Close();
+            fileSureKey?.Close();
             return strRes;
         }
         public static int GetIntValue(string valueName, int defaultValue)
@@ -56,13 +56,13 @@ namespace ServerLessInstaller
             RegistryKey fileSureKey = GetFileSureKey();
             int intValue = -1;
             try {
-                intValue = (int)fileSureKey.GetValue(valueName, defaultValue);
+                intValue = (int)(fileSureKey?.GetValue(valueName, defaultValue) ?? defaultValue);
             }
             catch (Exception)
             {
 
             }
-            fileSureKey.Close();
+            fileSureKey?.Close();
             return intValue;
 
         }

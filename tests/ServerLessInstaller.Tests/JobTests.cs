@@ -47,14 +47,39 @@ namespace ServerLessInstaller.Tests
             foreach (var form in new Form[] { new Form1(), new TroubleShootingDlg() })
                 using (form)
                     Assert.IsType<Icon>(new ComponentResourceManager(form.GetType()).GetObject("$this.Icon"));
+
+            // On a machine without the FileSure key, the window's check for the product only reads.
+            using (new InstalledMachine())
+            {
+                Registry.LocalMachine.DeleteSubKey(InstalledMachine.FileSureKey);
+                Assert.False(new WebInstallCore().FileSureInstalled());
+                using (var fileSure = Registry.LocalMachine.OpenSubKey(InstalledMachine.FileSureKey))
+                    Assert.Null(fileSure);
+            }
         }
 
         [Fact]
         public void UninstallRemovesTheInstalledProduct()
         {
+            var path = Repo.Path("stubs") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH");
             using (var machine = new InstalledMachine())
             {
-                Environment.SetEnvironmentVariable("PATH", Repo.Path("stubs") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+                // When msiexec fails, nothing says complete and the package it needs is kept.
+                var msiexec = Path.Combine(machine.RootPath, "failing", "msiexec.exe");
+                Directory.CreateDirectory(Path.GetDirectoryName(msiexec));
+                File.WriteAllText(msiexec, "#!/bin/sh\nexit 87\n");
+                Process.Start("chmod", "+x " + msiexec).WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", Path.GetDirectoryName(msiexec) + Path.PathSeparator + path);
+                var installer = new WebInstallCore();
+                installer.DoWork(false);
+
+                Assert.Equal("FileSure.cloud uninstall failed. msiexec exit code: 87", installer.Status.Last());
+                Assert.True(installer.FileSureInstalled());
+            }
+
+            using (var machine = new InstalledMachine())
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
                 var installer = new WebInstallCore();
                 installer.DoWork(false);
 
@@ -124,13 +149,13 @@ namespace ServerLessInstaller.Tests
     public sealed class InstalledMachine : IDisposable
     {
         // The key that WebInstallUtil reads in a 64-bit process.
-        private const string FileSureKey = @"SOFTWARE\Wow6432Node\DorleMex Software\FileSure";
+        public const string FileSureKey = @"SOFTWARE\Wow6432Node\DorleMex Software\FileSure";
         public const string EntryKey = @"Software\Microsoft\Windows\CurrentVersion\Uninstall\FileSure.Cloud";
         private const string DotNetKey = @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full";
 
         public readonly string RootPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         private readonly List<string> newKeys = new List<string>();
-        private readonly object oldRootPath;
+        private readonly Dictionary<string, object> oldSettings;
         private readonly Dictionary<string, object> oldEntry;
 
         public InstalledMachine()
@@ -148,7 +173,7 @@ namespace ServerLessInstaller.Tests
                 entry.SetValue("DisplayName", "FileSure.Cloud");
             using (var fileSure = Registry.LocalMachine.CreateSubKey(FileSureKey))
             {
-                this.oldRootPath = fileSure.GetValue("RootPath");
+                this.oldSettings = fileSure.GetValueNames().ToDictionary(n => n, n => fileSure.GetValue(n));
                 fileSure.SetValue("RootPath", this.RootPath);
             }
 
@@ -162,10 +187,9 @@ namespace ServerLessInstaller.Tests
         {
             using (var fileSure = Registry.LocalMachine.CreateSubKey(FileSureKey))
             {
-                if (this.oldRootPath == null)
-                    fileSure.DeleteValue("RootPath", false);
-                else
-                    fileSure.SetValue("RootPath", this.oldRootPath);
+                fileSure.DeleteValue("RootPath", false);
+                foreach (var value in this.oldSettings)
+                    fileSure.SetValue(value.Key, value.Value);
             }
 
             if (this.oldEntry != null)
