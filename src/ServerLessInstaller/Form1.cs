@@ -37,6 +37,7 @@ namespace ServerLessInstaller
             {
                 MessageBox.Show("Please run this program as an Administrator.", "Administrative power needed", MessageBoxButtons.OK);
                 Application.Exit();
+                return;
             }
 
             if (!this.AtleastDotNet46())
@@ -95,11 +96,12 @@ namespace ServerLessInstaller
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             bool bFound = false;
+            string email = this.tbEmail.Text.Trim();
             // The lookup runs off the UI thread so the form stays responsive. The continuation
             // runs only after the task ends, so it sees the final bFound, and it marshals back
             // through Invoke.
             Task.Factory.StartNew(() => {
-                bFound = this.m_installer.LookupEmail(this.tbEmail.Text.Trim());
+                bFound = this.m_installer.LookupEmail(email);
             }).ContinueWith((a) => {
                 this.lblConfigStatus.Invoke(new MethodInvoker(() => {
                     Cursor = System.Windows.Forms.Cursors.Arrow;
@@ -111,8 +113,8 @@ namespace ServerLessInstaller
                         this.lbStatus.Items.Clear();
                     }
                     // Must be set before HandleGreyItems, or the comparison there would clear the
-                    // org just found.
-                    this.m_lastEmailChecked = this.tbEmail.Text.Trim();
+                    // org just found. An address edited during the lookup no longer matches it.
+                    this.m_lastEmailChecked = email;
                     this.HandleGreyItems();
                 }));
             });
@@ -283,7 +285,6 @@ namespace ServerLessInstaller
 
         public override void AddStatusLine(string str)
          {
-            base.AddStatusLine(str);
             if (m_lbStatus.InvokeRequired)
             {
                 m_lbStatus.Invoke(new MethodInvoker(() =>
@@ -293,6 +294,8 @@ namespace ServerLessInstaller
 
                 return;
             }
+
+            base.AddStatusLine(str);
 
             var i = m_lbStatus.Items.Add(string.Format("{0} - {1}", DateTime.Now, str));
             m_lbStatus.TopIndex = (i - 1);
