@@ -37,7 +37,6 @@ namespace ServerLessInstaller
             {
                 MessageBox.Show("Please run this program as an Administrator.", "Administrative power needed", MessageBoxButtons.OK);
                 Application.Exit();
-                return;
             }
 
             if (!this.AtleastDotNet46())
