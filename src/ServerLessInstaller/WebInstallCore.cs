@@ -87,8 +87,7 @@ namespace ServerLessInstaller
         public bool FileSureInstalled()
         {
             var rootPath = WebInstallUtil.GetStringValue("RootPath", "");
-            var x = Path.Combine(rootPath, FILESUREINSTALL);
-            return File.Exists(x);
+            return File.Exists(Path.Combine(rootPath, FILESUREINSTALL));
         }
         public void DoWork(bool bInstall = true)
         {
@@ -304,9 +303,9 @@ namespace ServerLessInstaller
                 return false;
             }
         }
-        public virtual void SetProgress(int iProgess)
+        public virtual void SetProgress(int percent)
         {
-            Console.WriteLine(iProgess);
+            Console.WriteLine(percent);
         }
 
         private bool DownloadFileSureEP()
@@ -314,7 +313,7 @@ namespace ServerLessInstaller
             try
             {
                 AddStatusLine("Starting FileSure.cloud download...");
-                var bDownloadCompete = false;
+                var bDownloadComplete = false;
                 var tempPath    = Path.GetTempPath();
                 var guid        = Guid.NewGuid();
                 var workingDir  = Path.Combine(tempPath, guid.ToString());
@@ -334,20 +333,20 @@ namespace ServerLessInstaller
                     if (e1.Error != null)
                     {
                         AddStatusLine(e1.Error.Message);
-                        bDownloadCompete = true;
+                        bDownloadComplete = true;
                         return;
                     }
                     bDownloadSucceeded = true;
                     AddStatusLine("FileSure.cloud download complete. Path: " + outPath);
                     m_fileSureEPPath = outPath;
-                    bDownloadCompete = true;
+                    bDownloadComplete = true;
                 });
-                bDownloadCompete = false;
+                bDownloadComplete = false;
 
                 var downloadLink = "https://asp.example/binaries/filesureEP.msi";
                 wc.DownloadFileAsync(new Uri(downloadLink), outPath);
               
-                while (!bDownloadCompete) Thread.Sleep(500);
+                while (!bDownloadComplete) Thread.Sleep(500);
                 wc.Dispose();
                 return bDownloadSucceeded;
 
@@ -365,7 +364,7 @@ namespace ServerLessInstaller
             try
             {
                 AddStatusLine("Starting FileSure Push download...");
-                var bDownloadCompete = false;
+                var bDownloadComplete = false;
                 var tempPath = Path.GetTempPath();
                 var guid = Guid.NewGuid();
                 var workingDir = Path.Combine(tempPath, guid.ToString());
@@ -384,21 +383,21 @@ namespace ServerLessInstaller
                     if (e1.Error != null)
                     {
                         AddStatusLine(e1.Error.Message);
-                        bDownloadCompete = true;
+                        bDownloadComplete = true;
                         return;
                     }
                     bDownloadSucceeded = true;
                     AddStatusLine("FileSure Push download complete.");
                     m_fileSurePushPath = outPath;
-                    bDownloadCompete = true;
+                    bDownloadComplete = true;
                 });
-                bDownloadCompete = false;
+                bDownloadComplete = false;
                 string downloadLink = "https://asp.example/binaries/PushSetup.exe";
 
                 AddStatusLine("Downloading FileSure Push from " + downloadLink);
                 wc.DownloadFileAsync(new Uri(downloadLink), outPath);
                 
-                while (!bDownloadCompete) Thread.Sleep(500);
+                while (!bDownloadComplete) Thread.Sleep(500);
                 wc.Dispose();
                 return bDownloadSucceeded;
 
@@ -540,12 +539,12 @@ namespace ServerLessInstaller
 
                 AddStatusLine("Deleteing FileSure installer");
                
-                var destName = Path.Combine(rootPath, "FileSureEP.msi");
+                var destName = Path.Combine(rootPath, FILESUREINSTALL);
                 if(File.Exists(destName))
                     File.Delete(destName);
 
                 AddStatusLine("Deleteing Push installer");
-                destName = Path.Combine(rootPath, "PushSetup.exe");
+                destName = Path.Combine(rootPath, PUSHINSTALL);
                 if(File.Exists(destName))
                     File.Delete(destName);
             }
@@ -605,13 +604,13 @@ namespace ServerLessInstaller
 
         }
 
-        public static void RemoveControlPanelProgram(string apllicationName)
+        public static void RemoveControlPanelProgram(string applicationName)
         {
             string uninstallPath        = @"Software\Microsoft\Windows\CurrentVersion\Uninstall";
             var controlPanelPath        = Registry.LocalMachine.OpenSubKey(uninstallPath, true);
-            var controlPanelAppPath     = controlPanelPath.OpenSubKey(apllicationName);
+            var controlPanelAppPath     = controlPanelPath.OpenSubKey(applicationName);
             if (controlPanelAppPath != null)
-                controlPanelPath.DeleteSubKey(apllicationName);
+                controlPanelPath.DeleteSubKey(applicationName);
         }
 
         public static string sha256_hash(string value)
