@@ -42,7 +42,7 @@ namespace ServerLessInstaller
             if (!this.AtleastDotNet46())
             {
                 MessageBox.Show("filesure.cloud need the Microsoft .Net Framework version 4.6 or newer." + Environment.NewLine + "We're going to launch a webpage where you can download it.", "Prerequisite needed", MessageBoxButtons.OK);
-                System.Diagnostics.Process.Start("https://www.microsoft.com/en-us/download/details.aspx?id=56115");
+                Process.Start("https://www.microsoft.com/en-us/download/details.aspx?id=56115");
                 Application.Exit();
             }
 
@@ -93,7 +93,7 @@ namespace ServerLessInstaller
 
         private void bnLookup_Click(object sender, EventArgs e)
         {
-            this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+            this.Cursor = Cursors.WaitCursor;
             bool bFound = false;
             string email = this.tbEmail.Text.Trim();
             // The lookup runs off the UI thread so the form stays responsive. The continuation
@@ -103,7 +103,7 @@ namespace ServerLessInstaller
                 bFound = this.m_installer.LookupEmail(email);
             }).ContinueWith((a) => {
                 this.lblConfigStatus.Invoke(new MethodInvoker(() => {
-                    Cursor = System.Windows.Forms.Cursors.Arrow;
+                    Cursor = Cursors.Arrow;
                     if (bFound)
                         this.lblConfigStatus.Text = "Account found.";
                     else
@@ -195,8 +195,7 @@ namespace ServerLessInstaller
             // Joins the visible status lines, one per line, for the log tab.
             foreach (var l in this.lbStatus.Items)
             {
-                var l1 = this.lbStatus.GetItemText(l);
-                str += l1 + Environment.NewLine; 
+                str += this.lbStatus.GetItemText(l) + Environment.NewLine;
             }
             tdlg.InstallLog = str;
             tdlg.ShowDialog();

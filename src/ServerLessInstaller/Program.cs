@@ -55,7 +55,7 @@ namespace ServerLessInstaller
         static void Run(string[] args)
         {
             // No arguments opens the form. Any argument switches to unattended mode.
-            if ((args.Length == 0))
+            if (args.Length == 0)
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);

@@ -117,7 +117,7 @@ namespace ServerLessInstaller
                 AddStatusLine("Launching command line " + cmdLine);
 
                 RemoveControlPanelProgram("FileSure.Cloud");
-                Process p = System.Diagnostics.Process.Start(installerPath, "/SILENT");
+                Process p = Process.Start(installerPath, "/SILENT");
                 AddStatusLine("Waiting for FileSure Push uninstall to complete.");
                 var bDone = false;
                 var numSeconds = 1;
@@ -137,7 +137,7 @@ namespace ServerLessInstaller
                 else
                     cmdLine = string.Format(@"/q /x ""{0}"" ", installerPath);
                 AddStatusLine("Launching msiexec with command line " + cmdLine);
-                p = System.Diagnostics.Process.Start("msiexec.exe", cmdLine);
+                p = Process.Start("msiexec.exe", cmdLine);
                 AddStatusLine("Waiting for FileSure.cloud uninstall to complete.");
                 bDone = false;
                 numSeconds = 1;
@@ -210,7 +210,7 @@ namespace ServerLessInstaller
                     return;
                 }
 
-                var appName = System.Environment.GetCommandLineArgs()[0];
+                var appName = Environment.GetCommandLineArgs()[0];
                 var rootPath = WebInstallUtil.GetStringValue("RootPath", @"C:\Program Files (x86)\ByStorm Software\FileSure");
                 if (!Directory.Exists(rootPath))
                 {
@@ -421,7 +421,7 @@ namespace ServerLessInstaller
                     cmdLine = string.Format(@"/q /i ""{0}"" ", m_fileSureEPPath);
 
                 AddStatusLine("Launching msiexec with command line " + cmdLine);
-                Process p = System.Diagnostics.Process.Start("msiexec.exe", cmdLine);
+                Process p = Process.Start("msiexec.exe", cmdLine);
                 AddStatusLine("Waiting for FileSure.cloud install to complete.");
                 var bDone = false;
                 var numSeconds = 1;
@@ -507,7 +507,7 @@ namespace ServerLessInstaller
                 }
 
                 AddStatusLine("Copying WebInstaller");
-                var appName     = System.Environment.GetCommandLineArgs()[0];
+                var appName     = Environment.GetCommandLineArgs()[0];
                 var destName    = Path.Combine(rootPath, Path.GetFileName(appName));
                 File.Copy(appName, destName, true);
 

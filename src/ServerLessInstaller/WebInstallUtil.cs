@@ -8,10 +8,10 @@ namespace ServerLessInstaller
         public static bool IsNullOrWhiteSpace(string s)
         {
 
-            if ((String.IsNullOrEmpty(s)))
+            if (String.IsNullOrEmpty(s))
                 return true;
 
-            if ((String.IsNullOrEmpty(s.Trim())))
+            if (String.IsNullOrEmpty(s.Trim()))
                 return true;
             return false;
 
