@@ -638,11 +638,11 @@ namespace ServerLessInstaller
                 WindowsPrincipal principal = new WindowsPrincipal(user);
                 return principal.IsInRole(WindowsBuiltInRole.Administrator);
             }
-            catch (UnauthorizedAccessException ex)
+            catch (UnauthorizedAccessException)
             {
                 return false;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
